@@ -79,7 +79,7 @@ namespace WindowsFormsApplication1 {
         private bool checkRectangle(int x, double y, double rectSize) {
             // Starting one sample left of x also tests the segment that enters the box from the
             // previous column.
-            for (int i = x - 1; i < i + rectSize - 1; i++) {
+            for (int i = x - 1; i < x + rectSize; i++) {
                 if (i < 0) {
                     continue;
                 }
