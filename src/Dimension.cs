@@ -59,13 +59,8 @@ namespace WindowsFormsApplication1 {
             // at sizes 4 and 1 give ln(40/10)/ln(1/0.25) = 1.
             for (int i = counters.Length - 1; i >= 1; i--) {
                 for (int j = i - 1; j >= 0; j--) {
-                    double log1 = Math.Log(counters[i]);
-                    double log2 = Math.Log(counters[j]);
-                    double log3 = Math.Log(ratios[i]);
-                    double log4 = Math.Log(ratios[j]);
-                    double div1 = log1 - log2;
-                    double div2 = log3 - log4;
-                    averages.Add(div1 / div2);
+                    averages.Add((Math.Log(counters[i]) - Math.Log(counters[j]))
+                        / (Math.Log(ratios[i]) - Math.Log(ratios[j])));
                 }
             }
 
