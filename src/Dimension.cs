@@ -13,15 +13,15 @@ namespace WindowsFormsApplication1 {
         private double[] sizes;
         private int[] counters;
         private double[] ratios;
-        private List<double> averages = new List<double>();
+        private List<double> slopes = new List<double>();
         private double finalResult;
 
         public int[] getCounters() {
             return counters;
         }
 
-        public List<double> getAverages() {
-            return averages;
+        public List<double> getSlopes() {
+            return slopes;
         }
 
         public double getFinalResult() {
@@ -59,16 +59,16 @@ namespace WindowsFormsApplication1 {
             // at sizes 4 and 1 give ln(40/10)/ln(1/0.25) = 1.
             for (int i = counters.Length - 1; i >= 1; i--) {
                 for (int j = i - 1; j >= 0; j--) {
-                    averages.Add((Math.Log(counters[i]) - Math.Log(counters[j]))
+                    slopes.Add((Math.Log(counters[i]) - Math.Log(counters[j]))
                         / (Math.Log(ratios[i]) - Math.Log(ratios[j])));
                 }
             }
 
-            foreach (double avg in averages) {
-                finalResult += avg;
+            foreach (double slope in slopes) {
+                finalResult += slope;
             }
             // With fewer than two sizes no slopes exist, and 0/0 gives NaN.
-            finalResult = finalResult / averages.Count;
+            finalResult = finalResult / slopes.Count;
         }
 
         private bool checkRectangle(int x, double y, double rectSize) {

@@ -32,7 +32,7 @@ namespace WindowsFormsApplication1 {
             for (int i = 0, n = sizes.Length; i < n; i++) {
                 Console.WriteLine("size " + sizes[i].ToString(CultureInfo.InvariantCulture) + ": " + counters[i] + " boxes");
             }
-            foreach (double slope in dimension.getAverages()) {
+            foreach (double slope in dimension.getSlopes()) {
                 Console.WriteLine("slope: " + slope.ToString(CultureInfo.InvariantCulture));
             }
             Console.WriteLine("estimate: " + dimension.getFinalResult().ToString(CultureInfo.InvariantCulture));

@@ -17,7 +17,7 @@ namespace WindowsFormsApplication1 {
                 data.Add(i);
             }
             Dimension dimension = run(data, new double[] { 1, 2, 4, 8, 16 });
-            Assert.Equal(10, dimension.getAverages().Count);
+            Assert.Equal(10, dimension.getSlopes().Count);
             Assert.InRange(dimension.getFinalResult(), 0.95, 1.1);
         }
 
@@ -30,7 +30,7 @@ namespace WindowsFormsApplication1 {
         [Fact]
         public void oneSizeGivesNoSlopes() {
             Dimension dimension = run(new List<double> { 0, 1, 2, 3 }, new double[] { 2 });
-            Assert.Empty(dimension.getAverages());
+            Assert.Empty(dimension.getSlopes());
             Assert.True(double.IsNaN(dimension.getFinalResult()));
         }
     }
